@@ -62,7 +62,7 @@ public class attackScript : MonoBehaviour
 		}
 	}
 
-	void SetSpeed(int _speed)
+	void SetSpeed(float _speed)
 	{
 		speed = _speed;
 	}
