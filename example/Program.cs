@@ -63,7 +63,7 @@ public static class Program
 			float y = word == "down" ? -pixels : word == "up" ? pixels : 0;
 			Touch(new Vector3(320,480,0),new Vector3(320 + x,480 + y,0));
 			break;
-		case "key":
+		case "key" when word == "right":
 			Engine.Strike(KeyCode.RightArrow);
 			Engine.Frame(FrameTime);
 			break;
@@ -77,9 +77,12 @@ public static class Program
 			UnityEngine.Random.seed = int.Parse(word);
 			break;
 		case "show":
-			foreach(TextMesh text in Engine.components.OfType<TextMesh>().Where(t => word == "" && t.gameObject.activeInHierarchy))
+			if(word == "")
 			{
-				Console.WriteLine(text.name + ": " + text.text);
+				foreach(TextMesh text in Engine.components.OfType<TextMesh>().Where(t => t.gameObject.activeInHierarchy))
+				{
+					Console.WriteLine(text.name + ": " + text.text);
+				}
 			}
 			foreach(GameObject obj in Engine.objects.Where(o => o.name == word))
 			{

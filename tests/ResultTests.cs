@@ -21,7 +21,7 @@ public class ResultTests : Session
 		Assert.Contains("TrofiMessage(Clone): Total over 5000", output);
 		Assert.Contains("score 6500 reported to NormalRanking", output);
 		Assert.Contains("TitleLogo at 0 8.5", Run("wait 0.5; show TitleLogo"));
-		Run("tap Retry");
+		Run("tap Title");
 		output = ToResult(60, 10);
 		Assert.Contains("BestScore: 6500\nScore: 6500", output);
 		Assert.DoesNotContain("newRecord", output);
