@@ -27,6 +27,7 @@ namespace UnityEngine
 			return copy;
 		}
 
+		// Marked now, so that it runs and touches no more; removed at the end of the frame.
 		public static void Destroy(Object obj)
 		{
 			GameObject gameObject = obj as GameObject;
