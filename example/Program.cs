@@ -29,8 +29,8 @@ public static class Program
 		GameObject sound = Make("SoundManager",null,0,0);
 		sound.AddComponent<AudioSource>();
 		SoundManager manager = sound.AddComponent<SoundManager>();
-		manager.Bgm = new[] { "title", "game", "result" }.Select(n => new AudioClip(n)).ToArray();
-		manager.Se = new[] { "DecideButton", "GameStart", "Caution", "AttackComming", "se4", "GageFull" }.Select(n => new AudioClip(n)).ToArray();
+		manager.Bgm = Clips("title", "game", "result");
+		manager.Se = Clips("DecideButton", "GameStart", "Caution", "AttackComming", "se4", "GageFull");
 		Engine.scenes[0] = TitleScene;
 		Engine.scenes[1] = GameScene;
 		Engine.scenes[2] = ResultScene;
@@ -131,6 +131,12 @@ public static class Program
 	static TextMesh Text(string name, GameObject parent, float x, float y)
 	{
 		return Make(name,parent,x,y,-1).AddComponent<TextMesh>();
+	}
+
+	// Blank placeholder clips: the audio stand-in prints their names.
+	static AudioClip[] Clips(params string[] names)
+	{
+		return names.Select(n => new AudioClip(n)).ToArray();
 	}
 
 	// A prefab is kept inactive so that it never runs; its copies are active.

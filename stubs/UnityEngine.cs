@@ -104,7 +104,7 @@ namespace UnityEngine
 		// converted: a parameter of another type is an error.
 		public void SendMessage(string methodName, object value = null)
 		{
-			foreach(MonoBehaviour script in components.OfType<MonoBehaviour>().Where(s => !s.destroyed).ToArray())
+			foreach(MonoBehaviour script in Scripts())
 			{
 				MethodInfo method = script.GetType().GetMethod(methodName, Engine.Methods);
 				if(method == null) continue;
@@ -122,6 +122,11 @@ namespace UnityEngine
 					Console.WriteLine("error: " + methodName + " of " + script.GetType().Name + " takes " + parameters[0].ParameterType.Name + ", not " + value?.GetType().Name);
 				}
 			}
+		}
+
+		internal MonoBehaviour[] Scripts()
+		{
+			return components.OfType<MonoBehaviour>().Where(s => !s.destroyed).ToArray();
 		}
 
 		internal IEnumerable<GameObject> Tree()
@@ -551,13 +556,15 @@ namespace UnityEngine
 
 		static void Tell((Collider, Collider) pair, string method)
 		{
-			foreach(MonoBehaviour script in pair.Item1.gameObject.components.OfType<MonoBehaviour>().Where(s => !s.destroyed).ToArray())
+			Tell(pair.Item1, pair.Item2, method);
+			Tell(pair.Item2, pair.Item1, method);
+		}
+
+		static void Tell(Collider self, Collider other, string method)
+		{
+			foreach(MonoBehaviour script in self.gameObject.Scripts())
 			{
-				script.Call(method, pair.Item2);
-			}
-			foreach(MonoBehaviour script in pair.Item2.gameObject.components.OfType<MonoBehaviour>().Where(s => !s.destroyed).ToArray())
-			{
-				script.Call(method, pair.Item1);
+				script.Call(method, other);
 			}
 		}
 
