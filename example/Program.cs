@@ -209,6 +209,7 @@ public static class Program
 		attack.Efect = new[] { Prefab(Make("Efect",attacks.AttackObj,0,0)), Prefab(Make("Efect",attacks.AttackObj,0,0)), Prefab(Make("Efect",attacks.AttackObj,0,0)) };
 		attack.GoodParticle = Prefab(Make("GoodParticle",null,0,0));
 		RedRayScript ray = Prefab(Make("RedRay",null,0,0)).AddComponent<RedRayScript>();
+		ray.gameObject.AddComponent<SpriteRenderer>();
 		ray.time = 0.3f;
 		ray.MaxAlpha = 1;
 		ray.destoryTime = 0.2f;

@@ -122,7 +122,6 @@ public class CharacterController : MonoBehaviour
 	}
 	void MoveYReset()
 	{
-		Character.collider.enabled = true;
 		// The sword stays visible after a move only while the special gauge is in use.
 		Sword.SetActive(GageScript.UsedGage);
 		iTween.MoveTo(MoveYObj,iTween.Hash("y",0,"time",0.2f,"islocal",true,"easetype",iTween.EaseType.linear,"oncomplete","CompleteMoveY","oncompletetarget",gameObject));
@@ -130,13 +129,14 @@ public class CharacterController : MonoBehaviour
 
 	void CompleteMovex()
 	{
-		Character.collider.enabled = true;
+		Character.collider.enabled = !moveyflg;
 		Sword.SetActive(GageScript.UsedGage);
 		movexflg = false;
 	}
 
 	void CompleteMoveY()
 	{
+		Character.collider.enabled = !movexflg;
 		moveyflg = false;
 	}
 }

@@ -8,6 +8,7 @@ public class GameoverScript : MonoBehaviour
 	public GameObject newRecord;
 	private GameFeatUnity _gamefeat;
 	private string imagePath;
+	private bool tweetFlg;
 
 	void Awake()
 	{
@@ -68,6 +69,27 @@ public class GameoverScript : MonoBehaviour
 	// Update is called once per frame
 	void Update () 
 	{
+		// The screenshot is written at the end of the frame, so the post waits for the new file.
+		if(tweetFlg && System.IO.File.Exists(imagePath))
+		{
+			tweetFlg = false;
+			// A Japanese system language gets the Japanese message. Every other language
+			// gets English.
+			if(Application.systemLanguage.ToString() == "Japanese")
+			{
+				SocialConector.PostMessage(SocialConector.ServiceType.Twitter,
+				                           "#EscapeBullet " + PlayerStatus.ScoreTotal +"スコアを獲得しました。",
+				                           "https://play.google.com/store/apps/details?id=jp.ellanix.EscapeBullet",imagePath);
+				
+			}
+			else
+			{
+				SocialConector.PostMessage(SocialConector.ServiceType.Twitter,
+				                           PlayerStatus.ScoreTotal.ToString() + "scores were recorded by the [#EscapeBullet]",
+				                           "https://play.google.com/store/apps/details?id=jp.ellanix.EscapeBullet",imagePath);
+				
+			}
+		}
 		if(Input.GetMouseButtonDown(0))
 		{
 			Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
@@ -88,24 +110,9 @@ public class GameoverScript : MonoBehaviour
 				}
 				else if(hit.transform.name == "tweet")
 				{
+					System.IO.File.Delete(imagePath);
 					Application.CaptureScreenshot(@"image.png");
-
-					// A Japanese system language gets the Japanese message. Every other language
-					// gets English.
-					if(Application.systemLanguage.ToString() == "Japanese")
-					{
-						SocialConector.PostMessage(SocialConector.ServiceType.Twitter,
-						                           "#EscapeBullet " + PlayerStatus.ScoreTotal +"スコアを獲得しました。",
-						                           "https://play.google.com/store/apps/details?id=jp.ellanix.EscapeBullet",imagePath);
-						
-					}
-					else
-					{
-						SocialConector.PostMessage(SocialConector.ServiceType.Twitter,
-						                           PlayerStatus.ScoreTotal.ToString() + "scores were recorded by the [#EscapeBullet]",
-						                           "https://play.google.com/store/apps/details?id=jp.ellanix.EscapeBullet",imagePath);
-						
-					}
+					tweetFlg = true;
 				}
 				else if(hit.transform.name == "Games")
 				{

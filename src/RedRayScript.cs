@@ -22,6 +22,8 @@ public class RedRayScript : MonoBehaviour
 		if(alpha < MaxAlpha)
 		{
 			alpha = alpha + Time.deltaTime/time * MaxAlpha;
+			SpriteRenderer ray = GetComponent<SpriteRenderer>();
+			ray.color = new Color(ray.color.r,ray.color.g,ray.color.b,alpha);
 		}
 		else
 		{

@@ -361,13 +361,10 @@ namespace UnityEngine
 			Engine.pendingLevel = level;
 		}
 
-		// No renderer: the screenshot is an empty placeholder file.
+		// Taken at the end of the frame. No renderer: the screenshot is an empty placeholder file.
 		public static void CaptureScreenshot(string file)
 		{
-			string path = Path.Combine(persistentDataPath, file);
-			Directory.CreateDirectory(persistentDataPath);
-			File.WriteAllBytes(path, new byte[0]);
-			Console.WriteLine("screenshot " + path);
+			Engine.screenshot = Path.Combine(persistentDataPath, file);
 		}
 	}
 
@@ -446,6 +443,7 @@ namespace UnityEngine
 		public static List<Component> components = new List<Component>();
 		static HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
 		internal static int? pendingLevel;
+		internal static string screenshot;
 		internal static bool down;
 		internal static bool up;
 		internal static KeyCode? key;
@@ -459,6 +457,7 @@ namespace UnityEngine
 			touching.Clear();
 			Social.boards.Clear();
 			pendingLevel = null;
+			screenshot = null;
 			down = up = false;
 			key = null;
 			Random.seed = 0;
@@ -501,6 +500,13 @@ namespace UnityEngine
 			}
 			Triggers();
 			Sweep();
+			if(screenshot != null)
+			{
+				Directory.CreateDirectory(Path.GetDirectoryName(screenshot));
+				File.WriteAllBytes(screenshot, new byte[0]);
+				Console.WriteLine("screenshot " + screenshot);
+				screenshot = null;
+			}
 			if(pendingLevel != null) Load(pendingLevel.Value);
 			down = up = false;
 			key = null;

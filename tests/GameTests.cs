@@ -3,7 +3,7 @@ using System.Linq;
 using Xunit;
 
 // Seeds 6 and 9 send the first waves down the outer columns, past the standing character; seed 14 sends the
-// first attack along the lower row, into it.
+// first attack along the lower row, into it, and seed 1 along the upper row.
 public class GameTests : Session
 {
 	[Theory]
@@ -73,10 +73,14 @@ public class GameTests : Session
 		Assert.DoesNotContain("Score", output);
 	}
 
-	[Fact]
-	public void AttackDodgedCloseByScoresABonus()
+	// The character cannot be hit until all of its moves have ended.
+	[Theory]
+	[InlineData("seed 14; " + Normal + "; wait 1.55; swipe up")]
+	[InlineData("seed 1; " + Normal + "; swipe right; wait 1.7; swipe up; wait 0.35; swipe left")]
+	[InlineData("seed 1; " + Normal + "; swipe right; wait 1.8; swipe left; swipe up")]
+	public void AttackDodgedCloseByScoresABonus(string moves)
 	{
-		string output = Run("seed 14; " + Normal + "; wait 1.55; swipe up; wait 1.4; tap PauseButton; show");
+		string output = Run(moves + "; wait 1.4; tap PauseButton; show");
 		Assert.DoesNotContain("Hit_Character", output);
 		Assert.Contains("Dodge: 0\nBonus: 1", output);
 	}

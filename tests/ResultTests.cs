@@ -63,7 +63,7 @@ public class ResultTests : Session
 		ToResult(1, 1);
 		string output = Run("tap tweet");
 		Environment.SetEnvironmentVariable("LANG", saved);
-		Assert.Contains("screenshot " + data + "/image.png", output);
+		Assert.Contains("screenshot " + data + "/image.png\nshare Twitter: ", output);
 		Assert.Contains(message, output);
 		Assert.Contains("https://play.google.com/store/apps/details?id=", output);
 		Assert.EndsWith(" " + data + "/image.png\n", output);
