@@ -33,8 +33,8 @@ public class attackScript : MonoBehaviour
 		// DestroyDistance from the point where it left.
 		if(GoodFlg)
 		{
-			double xState = Math.Pow((double)(DestroyPosition.x - transform.position.x),2);
-			double yState = Math.Pow((double)(DestroyPosition.y - transform.position.y),2);
+			double xState = Math.Pow(DestroyPosition.x - transform.position.x,2);
+			double yState = Math.Pow(DestroyPosition.y - transform.position.y,2);
 			double dis = Math.Sqrt(xState +yState);
 			if(Math.Abs(dis) > DestroyDistance)
 			{
