@@ -80,13 +80,13 @@ public class AttackControllerScript : MonoBehaviour
 				// vertical rays at x -3, 0 and 3.
 				if(Position < 2)
 				{
-					MakeLayObj.transform.position = new UnityEngine.Vector3(0,0.5f+3*Position,0);
-					MakeLayObj.transform.localRotation = UnityEngine.Quaternion.Euler(Vector3.zero);
+					MakeLayObj.transform.position = new Vector3(0,0.5f+3*Position,0);
+					MakeLayObj.transform.localRotation = Quaternion.Euler(Vector3.zero);
 				}
 				else
 				{
-					MakeLayObj.transform.position = new UnityEngine.Vector3(3*(Position-3),0,0);
-					MakeLayObj.transform.localRotation = UnityEngine.Quaternion.Euler(new UnityEngine.Vector3(0,0,90));
+					MakeLayObj.transform.position = new Vector3(3*(Position-3),0,0);
+					MakeLayObj.transform.localRotation = Quaternion.Euler(new Vector3(0,0,90));
 				}
 			}
 		}
